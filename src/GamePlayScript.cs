@@ -49,7 +49,7 @@ public class GamePlayScript : MonoBehaviour {
     {
         // This must match the scene's parity: even levels spawn the desert environment and odd
         // levels the city one.
-        int level = PlayerPrefs.GetInt("CurrentLevel");
+        int level = PlayerPrefs.GetInt("CurrentLevel", 1);
 
         if (level % 2 == 0)
         {
@@ -87,6 +87,8 @@ public class GamePlayScript : MonoBehaviour {
         ActivePlayer.transform.position = Levels[currentLevel].transform.position;
 
         print(currentLevel);
+
+        InvokeRepeating("Countdown", 1, 1);
     }
 
     public void EnemyKilledParticle(Vector3 position)
@@ -117,7 +119,7 @@ public class GamePlayScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// This is meant to run once per second through InvokeRepeating. It stops itself and shows the
+    /// Runs once per second through the InvokeRepeating in Start. It stops itself and shows the
     /// fail dialogue when Timer reaches exactly 0. For example, Timer = 75 displays "01:15".
     /// </summary>
     void Countdown()

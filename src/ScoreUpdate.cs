@@ -54,6 +54,8 @@ public class ScoreUpdate : MonoBehaviour {
         }
 
 		this.score = target;
+        ScoreText.text = "" + score;
+        DistanceText.text = "" + targetDistance + " m.";
 
 		
 	} 
