@@ -76,6 +76,7 @@ public static class Scenes
 		opener.buttonFillImage = opener.FillImage.AddComponent<Image>();
 
 		var score = Make("score").AddComponent<ScoreUpdate>();
+		score.counter = 1010;
 		score.ScoreText = Make("scoretext").AddComponent<Text>();
 		score.DistanceText = Make("distance").AddComponent<Text>();
 		score.SpeedText = Make("speed").AddComponent<Text>();

@@ -93,7 +93,7 @@ public class GamePlayScript : MonoBehaviour {
 
     public void EnemyKilledParticle(Vector3 position)
     {
-        GameObject GO = Instantiate(Particles[Random.Range(0,1)], position, Quaternion.identity);
+        GameObject GO = Instantiate(Particles[Random.Range(0,Particles.Length)], position, Quaternion.identity);
         // Each particle is destroyed one second after spawning, so effects do not pile up.
         coroutine = DestroyParticle(GO);
         StartCoroutine(coroutine);

@@ -32,7 +32,7 @@ public class ScoreUpdate : MonoBehaviour {
     }
 
     void Count(int target) {
-        StartCoroutine("CountTo",1010);
+        StartCoroutine("CountTo",target);
 	} 
 
 	/// <summary>

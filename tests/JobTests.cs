@@ -215,6 +215,12 @@ public class JobTests
 		Assert.Equal("1010", Text("scoretext"));
 		Assert.Equal("90 m.", Text("distance"));
 		Assert.Equal("90", Text("speed"));
+		Scenes.Open("GamePlay_City");
+		Find("score").GetComponent<ScoreUpdate>().counter = 20;
+		Scenes.Step();
+		Find("game").SendMessage("OkButtonClicked");
+		Scenes.Wait(0.6f);
+		Assert.Equal("20", Text("scoretext"));
 	}
 
 	[Fact]
