@@ -53,12 +53,12 @@ public class GamePlayScript : MonoBehaviour {
 
         if (level % 2 == 0)
         {
-            GameObject env = Instantiate(Resources.Load("DesertEnv")) as GameObject;
+            Instantiate(Resources.Load("DesertEnv"));
 
         }
         else
         {
-            GameObject env = Instantiate(Resources.Load("ENV_CITY")) as GameObject;
+            Instantiate(Resources.Load("ENV_CITY"));
 
         }
     }

@@ -48,7 +48,7 @@ public class ScoreUpdate : MonoBehaviour {
             distance = (int)Mathf.Lerp(start, targetDistance, progress);
             ScoreText.text = "" +score;
             DistanceText.text = "" + distance + " m.";
-            SpeedText.text = "" + ((int)90);
+            SpeedText.text = "" + 90;
             yield return null;
 
         }
