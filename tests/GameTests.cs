@@ -7,11 +7,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/jobs.md, with the rules it rests on; each opens its scene through the
+// One test for each thing the game does, with the rules it rests on; each opens its scene through the
 // example's Scenes and drives it as the example does.
-public class JobTests
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		PlayerPrefs.Ints.Clear();
 		Time.timeScale = 1;
